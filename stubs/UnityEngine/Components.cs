@@ -1,0 +1,94 @@
+// Stand-in for the Unity engine (UnityEngine): the built-in components the scripts use. Colliders are spheres,
+// agents walk straight to their destination, clips are named placeholders and nothing is drawn or heard.
+using UnityEngine.AI;
+
+namespace UnityEngine
+{
+    /// <summary>A trigger sphere of the given radius around its object.</summary>
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public float radius = 0.5f;
+    }
+
+    public class CapsuleCollider : Collider
+    {
+    }
+
+    /// <summary>CrossFade records the clip now playing.</summary>
+    public class Animation : Behaviour
+    {
+        public string clipPlaying { get; private set; }
+
+        public void CrossFade(string animation, float fadeLength) => clipPlaying = animation;
+    }
+
+    public class Animator : Behaviour
+    {
+    }
+
+    public class AudioClip : Object
+    {
+        public AudioClip(string name) => this.name = name;
+    }
+
+    /// <summary>Plays until stopped; disabling stops it, and Play on a disabled source does nothing.</summary>
+    public class AudioSource : Behaviour
+    {
+        bool playing;
+        public AudioClip clip;
+        public bool isPlaying => playing;
+
+        public override bool enabled
+        {
+            get => base.enabled;
+            set
+            {
+                base.enabled = value;
+                playing &= value;
+            }
+        }
+
+        public void Play() => playing = enabled;
+        public void Stop() => playing = false;
+    }
+}
+
+namespace UnityEngine.AI
+{
+    /// <summary>Walks straight toward its destination at speed units a second of game time, facing it.</summary>
+    public class NavMeshAgent : Behaviour
+    {
+        Vector3? destination;
+        public float speed = 3.5f;
+
+        public bool SetDestination(Vector3 target)
+        {
+            destination = target;
+            return true;
+        }
+
+        internal void Move()
+        {
+            if (destination is Vector3 target && Vector3.Distance(target, transform.position) > 0)
+            {
+                var way = target - transform.position;
+                var step = speed * Time.deltaTime;
+                transform.rotation = Quaternion.LookRotation(way);
+                transform.position = way.magnitude <= step ? target : transform.position + way * (step / way.magnitude);
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text;
+    }
+
+    public class Slider : Behaviour
+    {
+    }
+}
