@@ -49,6 +49,8 @@ public class MainMenuUIManager : MonoBehaviour
 
     public void AppOfTheDayButtonPressed()
     {
+        GameObject.Find("CrossPromotion").GetComponent<CrossPromotion>().showCPInterstatial();
+        GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
     }
 
     public void MoreGamesButtonPressed()
