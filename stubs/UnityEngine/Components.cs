@@ -27,17 +27,26 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>A named placeholder of the given length in seconds.</summary>
     public class AudioClip : Object
     {
-        public AudioClip(string name) => this.name = name;
+        public readonly float length;
+
+        public AudioClip(string name, float length)
+        {
+            this.name = name;
+            this.length = length;
+        }
     }
 
-    /// <summary>Plays until stopped; disabling stops it, and Play on a disabled source does nothing.</summary>
+    /// <summary>Plays the clip once, in real time; disabling stops it, and Play on a disabled source does
+    /// nothing.</summary>
     public class AudioSource : Behaviour
     {
         bool playing;
+        int startFrame;
         public AudioClip clip;
-        public bool isPlaying => playing;
+        public bool isPlaying => playing && EngineHost.frame - startFrame < clip.length * 60;
 
         public override bool enabled
         {
@@ -49,7 +58,7 @@ namespace UnityEngine
             }
         }
 
-        public void Play() => playing = enabled;
+        public void Play() => (playing, startFrame) = (enabled, EngineHost.frame);
         public void Stop() => playing = false;
     }
 }

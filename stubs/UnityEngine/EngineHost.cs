@@ -22,7 +22,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, IEnumerator routine, float at, int frame)> routines = new List<(MonoBehaviour, IEnumerator, float, int)>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static bool building;
-        static int frame;
+        internal static int frame;
         internal static int sceneToLoad = -1;
         internal static KeyCode? held;
 
