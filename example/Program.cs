@@ -34,7 +34,7 @@ public static class Program
     {
         var argument = words.ElementAtOrDefault(1) ?? "";
         var numbers = argument.Split(' ').Select(n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : float.NaN).ToArray();
-        var ui = GameObject.Find("ScriptManager")?.GetComponent<mainGameUIManager>();
+        var ui = CityUi();
         switch (words[0])
         {
             case "click":
@@ -66,6 +66,9 @@ public static class Program
         return false;
     }
 
+    /// <summary>The city's manager, or null outside the city.</summary>
+    static mainGameUIManager CityUi() => GameObject.Find("ScriptManager")?.GetComponent<mainGameUIManager>();
+
     static GameObject Dog(mainGameUIManager ui) => ui.player[PlayerPrefs.GetInt("player")];
 
     static void Print()
@@ -74,7 +77,7 @@ public static class Program
         foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
             Console.WriteLine("  " + text.name + ": " + text.text);
         Console.WriteLine("  Buttons: " + string.Join(", ", Scenes.Shown().Select(b => b.button.name)));
-        var ui = GameObject.Find("ScriptManager")?.GetComponent<mainGameUIManager>();
+        var ui = CityUi();
         if (ui != null)
         {
             var dog = Dog(ui);
