@@ -79,12 +79,14 @@ namespace UnityEngine.AI
 
         internal void Move()
         {
-            if (destination is Vector3 target && Vector3.Distance(target, transform.position) > 0)
+            if (!(destination is Vector3 target))
+                return;
+            var way = target - transform.position;
+            var (distance, step) = (way.magnitude, speed * Time.deltaTime);
+            if (distance > 0)
             {
-                var way = target - transform.position;
-                var step = speed * Time.deltaTime;
                 transform.rotation = Quaternion.LookRotation(way);
-                transform.position = way.magnitude <= step ? target : transform.position + way * (step / way.magnitude);
+                transform.position = distance <= step ? target : transform.position + way * (step / distance);
             }
         }
     }
