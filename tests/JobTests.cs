@@ -405,12 +405,16 @@ public class JobTests
         Assert.Equal("stopwatch song", source.clip.name);
         music.backgroundSound();
         Assert.Equal("menu song", source.clip.name);
+        EngineHost.Run(20);
         music.pauseMusic();
-        EngineHost.Frame();
+        EngineHost.Run(1);
         Assert.False(source.isPlaying);
         music.resumeMusic();
         EngineHost.Frame();
         Assert.True(source.isPlaying);
+        music.currentSong = 1;
+        EngineHost.Run(10.5f);
+        Assert.Equal("stopwatch song", source.clip.name);
         Find<SoundManager>("SoundManager").BarkSound();
         Assert.Equal("bark", Find<AudioSource>("SoundManager").clip.name);
     }

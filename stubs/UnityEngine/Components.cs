@@ -39,26 +39,23 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Plays the clip once, in real time; disabling stops it, and Play on a disabled source does
-    /// nothing.</summary>
+    /// <summary>Plays the clip once, in real time; Pause holds its place until UnPause.</summary>
     public class AudioSource : Behaviour
     {
         bool playing;
-        int startFrame;
+        int startFrame, pausedFrame = -1;
         public AudioClip clip;
-        public bool isPlaying => playing && EngineHost.frame - startFrame < clip.length * 60;
+        public bool isPlaying => playing && pausedFrame < 0 && EngineHost.frame - startFrame < clip.length * 60;
 
-        public override bool enabled
+        public void Play() => (playing, startFrame, pausedFrame) = (true, EngineHost.frame, -1);
+        public void Pause() => pausedFrame = pausedFrame < 0 ? EngineHost.frame : pausedFrame;
+
+        public void UnPause()
         {
-            get => base.enabled;
-            set
-            {
-                base.enabled = value;
-                playing &= value;
-            }
+            if (pausedFrame >= 0)
+                (startFrame, pausedFrame) = (startFrame + EngineHost.frame - pausedFrame, -1);
         }
 
-        public void Play() => (playing, startFrame) = (enabled, EngineHost.frame);
         public void Stop() => playing = false;
     }
 }

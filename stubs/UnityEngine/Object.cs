@@ -122,7 +122,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public virtual bool enabled { get; set; } = true;
+        public bool enabled { get; set; } = true;
     }
 
     /// <summary>Awake, Start, Update, LateUpdate, OnDestroy and OnTrigger* are found by name (EngineHost).</summary>
