@@ -460,11 +460,11 @@ public class mainGameUIManager : MonoBehaviour {
         jumpButton.gameObject.SetActive(true);
         Time.timeScale = 1f;
 
-        // Resuming restarts the countdown only for an active timed mission, or for mission 0 while
-        // carrying the briefcase.
+        // Resuming restarts the countdown only for an active timed mission that is not being defused,
+        // or for mission 0 while carrying the briefcase.
         if (missionObjectNumber == 1 || missionObjectNumber == 2 || missionObjectNumber == 3 || missionObjectNumber == 4)
         {
-            if(taskAssign == true)
+            if(taskAssign == true && !bombSlider.gameObject.activeSelf)
             timer = true;
 
         }

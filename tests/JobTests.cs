@@ -286,9 +286,13 @@ public class JobTests
         game.Click("Defuse");
         Assert.False(ui.timer);
         Assert.Equal("Please wait, Dog is diffusing bomb", Find<Text>("PopupText").text);
+        EngineHost.HoldKey(KeyCode.Escape);
+        EngineHost.Frame();
+        game.Click("Resume");
         var z = game.Dog.transform.position.z;
         game.Drive(0, 1, () => false, 12.2f);
         Assert.Equal(z, game.Dog.transform.position.z);
+        Assert.Equal(100, ui.currency);
         Assert.Null(Object.FindObjectOfType<currencyManager>());
         game.Output.GetStringBuilder().Clear();
         EngineHost.Run(0.3f);
