@@ -121,7 +121,7 @@ public class mainGameUIManager : MonoBehaviour {
     }
     // Update is called once per frame
     void Update () {
-        if (Input.GetKey("escape"))
+        if (Input.GetKeyDown("escape"))
         {
             pauseContainer.gameObject.SetActive(true);
             joystick.gameObject.SetActive(false);

@@ -24,7 +24,7 @@ namespace UnityEngine
         static bool building;
         internal static int frame;
         internal static int sceneToLoad = -1;
-        internal static KeyCode? held;
+        internal static KeyCode? held, wasHeld;
 
         /// <summary>Starts the game anew: every object goes, kept ones too, PlayerPrefs are read from
         /// prefsFile and scene 0 is built.</summary>
@@ -35,7 +35,7 @@ namespace UnityEngine
             pending.Clear();
             routines.Clear();
             touching.Clear();
-            (Time.now, Time.timeScale, quit, held) = (0, 1, false, null);
+            (Time.now, Time.timeScale, quit, held, wasHeld) = (0, 1, false, null, null);
             PlayerPrefs.Load(prefsFile);
             Load(0);
         }
@@ -88,7 +88,7 @@ namespace UnityEngine
             }
             Time.now += Time.deltaTime;
             frame++;
-            held = null;
+            (wasHeld, held) = (held, null);
         }
 
         static IEnumerable<MonoBehaviour> Live() => objects.ToArray()
@@ -225,6 +225,7 @@ namespace UnityEngine
     {
         public static bool GetKey(KeyCode key) => EngineHost.held == key;
         public static bool GetKey(string name) => EngineHost.held?.ToString().ToLowerInvariant() == name;
+        public static bool GetKeyDown(string name) => GetKey(name) && EngineHost.wasHeld != EngineHost.held;
     }
 
     /// <summary>Save writes the values to the file that the host named; the next start reads them back.</summary>
