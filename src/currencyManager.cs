@@ -19,6 +19,7 @@ public class currencyManager : MonoBehaviour {
         if (col.name == "Wolf 2" || col.name == "Wolf" || col.name == "SheepDog" || col.name == "GermanShepherd 1" || col.name == "GermanShepherd" || col.name == "Dobermann") {
             GameObject.Find("ScriptManager").GetComponent<mainGameUIManager>().currency += 10;
             GameObject.Find("ScriptManager").GetComponent<mainGameUIManager>().currencyManagement();
+            GetComponent<Collider>().enabled = false;
             Destroy(gameObject, 1);
         }
     }
