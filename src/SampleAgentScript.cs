@@ -20,7 +20,7 @@ public class SampleAgentScript : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        agent = GetComponent <NavMeshAgent> ();                                //Grabing Navanchor
+        agent = GetComponent <NavMeshAgent> ();                                //Grabing NavMeshAgent
         catchEnemy = false;                                                     
         // The player index comes from PlayerPrefs "player" and must be a valid index into
         // mainGameUIManager.player, or this throws.
