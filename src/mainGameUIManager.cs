@@ -282,8 +282,8 @@ public class mainGameUIManager : MonoBehaviour {
         briefcaseDropDestination = Random.Range(0, policeMan.Length);
         // Parents the briefcase to the current dog's jaw so it moves with the dog.
         briefcase.transform.parent = dogJaw[CurrentPlayer].transform;
-        briefcase.transform.localPosition = new Vector3(0, 0, 0);
-        briefcase.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        briefcase.transform.localPosition = Vector3.zero;
+        briefcase.transform.localRotation = Quaternion.identity;
 
         // Drop marker is placed at a random policeman; this is the Cube-tagged trigger that
         // enables the drop button.
