@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Game;
 
-/// <summary>One short test a job of ../shared/DESIGN.md.</summary>
+/// <summary>One short test for each thing the game does.</summary>
 public class JobTests
 {
     static void AssertPointsAt(GameObject arrow, GameObject target)
@@ -16,7 +16,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J01_FirstLaunchWritesTheDefaultsOnceAndARestartReadsThemBack()
+    public void FirstLaunchWritesTheDefaultsOnceAndARestartReadsThemBack()
     {
         using var game = new Game();
         Assert.Equal(new[] { 0, 0, 1, 1, 1, 1 }, Enumerable.Range(0, 6).Select(i => PlayerPrefs.GetInt("dog" + i + "Lock")));
@@ -32,7 +32,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_TheMenuOpensWithMusicBannerAndIconAndKeepsSingleManagers()
+    public void TheMenuOpensWithMusicBannerAndIconAndKeepsSingleManagers()
     {
         using var game = new Game();
         Assert.True(game.Shown("Play"));
@@ -56,7 +56,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_MenuLinksOpenTheirUrlsAndAppOfTheDayShowsTheCrossPromotion()
+    public void MenuLinksOpenTheirUrlsAndAppOfTheDayShowsTheCrossPromotion()
     {
         using var game = new Game();
         var sound = Find<AudioSource>("SoundManager");
@@ -72,7 +72,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_EscapeShowsTheQuitPopupWhereNoClosesAndYesQuits()
+    public void EscapeShowsTheQuitPopupWhereNoClosesAndYesQuits()
     {
         using var game = new Game();
         EngineHost.HoldKey(KeyCode.Escape);
@@ -86,7 +86,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_BrowsingTheDogsFollowsTheirLocksAndHidesTheArrowsAtEitherEnd()
+    public void BrowsingTheDogsFollowsTheirLocksAndHidesTheArrowsAtEitherEnd()
     {
         using var game = new Game();
         game.Click("Play");
@@ -110,7 +110,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_ChoosingAnUnlockedDogSavesItAndLoadsWithAnAd()
+    public void ChoosingAnUnlockedDogSavesItAndLoadsWithAnAd()
     {
         using var game = new Game();
         game.Click("Play");
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_BuyingALockedDogUnlocksItAndTakesThePrice()
+    public void BuyingALockedDogUnlocksItAndTakesThePrice()
     {
         using var game = new Game();
         PlayerPrefs.SetInt("PlayerBalance", 200);
@@ -141,7 +141,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_TheLoadingScenePausesTheMusicAndOpensTheCityAtNormalTime()
+    public void TheLoadingScenePausesTheMusicAndOpensTheCityAtNormalTime()
     {
         using var game = new Game();
         game.Click("Play");
@@ -154,7 +154,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_TheCityShowsTheChosenDogFollowedByTheCameraAndTheBalance()
+    public void TheCityShowsTheChosenDogFollowedByTheCameraAndTheBalance()
     {
         using var game = new Game();
         game.Click("Play");
@@ -172,7 +172,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_TheJoystickTurnsWalksRunsAndBacksTheDog()
+    public void TheJoystickTurnsWalksRunsAndBacksTheDog()
     {
         using var game = new Game();
         game.City();
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_JumpBarksAndHoldsTheDogFor1Point3Seconds()
+    public void JumpBarksAndHoldsTheDogFor1Point3Seconds()
     {
         using var game = new Game();
         game.City();
@@ -208,7 +208,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_APolicemanOffersAMissionThatYesStartsAndNoDeclines()
+    public void APolicemanOffersAMissionThatYesStartsAndNoDeclines()
     {
         using var game = new Game();
         var ui = game.City();
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_TheGuideArrowPointsAtTheDestinationTheDropMarkerOrTheThief()
+    public void TheGuideArrowPointsAtTheDestinationTheDropMarkerOrTheThief()
     {
         using var game = new Game();
         var ui = game.Mission(0);
@@ -248,7 +248,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_TheBriefcaseIsCarriedToTheMarkedPolicemanForACoin()
+    public void TheBriefcaseIsCarriedToTheMarkedPolicemanForACoin()
     {
         using var game = new Game();
         var ui = game.Mission(0);
@@ -276,7 +276,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_DefusingTheBombTakes12Point4SecondsThenPaysACoin()
+    public void DefusingTheBombTakes12Point4SecondsThenPaysACoin()
     {
         using var game = new Game();
         var ui = game.Mission(2);
@@ -306,7 +306,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_TheThiefRunsForTheTargetAndIsCaughtWithinReach()
+    public void TheThiefRunsForTheTargetAndIsCaughtWithinReach()
     {
         using var game = new Game();
         var ui = game.Mission(1);
@@ -327,7 +327,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_TheCountdownRunningOutFailsTheMissionFor13Coins()
+    public void TheCountdownRunningOutFailsTheMissionFor13Coins()
     {
         using var game = new Game();
         var ui = game.Mission(2);
@@ -345,7 +345,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_ACoinWalkedIntoAddsTenAndCoinsAndMenuDogsSpin()
+    public void ACoinWalkedIntoAddsTenAndCoinsAndMenuDogsSpin()
     {
         using var game = new Game();
         var ui = game.City();
@@ -364,7 +364,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_PauseFreezesTheGameUntilResumeRestartOrMainMenu()
+    public void PauseFreezesTheGameUntilResumeRestartOrMainMenu()
     {
         using var game = new Game();
         var ui = game.Mission(2);
@@ -394,7 +394,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_MusicLoopsCyclesPicksItsSlotsAndPauses()
+    public void MusicLoopsCyclesPicksItsSlotsAndPauses()
     {
         using var game = new Game();
         var music = Find<MusicManager>("MusicManager");
